@@ -26,7 +26,7 @@ namespace WebAuditConfig
             this.Title = (string)GetGlobalResourceObject("Strings", "ConfigPageTitle");
             this.ConfigMaster.Header = (string)GetGlobalResourceObject("Strings", "ConfigPageTitle");
             this.ConfigMaster.HelpText = (string)GetGlobalResourceObject("Strings", "HELP_TEXT_CONFIGURE");
-            this.ConfigMaster.HelpTopicID = (int)ConfigMasterPage.DocumentationTopics.ConfigureRepositories;
+            this.ConfigMaster.HelpTopicID = (int)Site1.DocumentationTopics.ConfigureRepositories;
             this.ConfigMaster.WizardText = "";
 			if (Client.GetConfiguration().UseLocalHelp)
 			{

@@ -22,7 +22,7 @@ namespace WebAuditConfig
             this.Title = (string)GetGlobalResourceObject("Strings", "TITLE_DATA_TAB");
             this.ConfigMaster.Header = (string)GetGlobalResourceObject("Strings", "ImportPageTitle");
             this.ConfigMaster.HelpText = (string)GetGlobalResourceObject("Strings", "HELP_TEXT_DATA");
-            this.ConfigMaster.HelpTopicID = (int)ConfigMasterPage.DocumentationTopics.AuditDataTimeFrames;
+            this.ConfigMaster.HelpTopicID = (int)Site1.DocumentationTopics.AuditDataTimeFrames;
 			if (Client.GetConfiguration().UseLocalHelp)
 			{
 				this.ConfigMaster.HelpLink = string.Format(

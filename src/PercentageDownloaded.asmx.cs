@@ -5,7 +5,6 @@ using System.Web.Script.Serialization;
 using System.Web.Services;
 using System.Web.Script.Services;
 using AuditRemoting;
-using LFSO92Lib;
 
 
 namespace WebAuditConfig

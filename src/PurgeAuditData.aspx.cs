@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using ComponentArt.Web.UI;
 using AuditRemoting;
-using LFSO92Lib;
 using System.Data.Sql;
 using System.Data.SqlClient;
 using System.Net.Sockets;

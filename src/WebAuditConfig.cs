@@ -37,6 +37,12 @@ namespace WebAuditConfig
         protected System.Web.UI.WebControls.ContentPlaceHolder ContentPlaceHolder1;
         protected WebAuditReport.About AboutDlg;
 
+        public enum DocumentationTopics
+        {
+            ConfigureRepositories,
+            AuditDataTimeFrames
+        }
+
         /// <summary>
         /// Read once per application domain from the file version of the assembly that holds
         /// lString.

@@ -3,7 +3,6 @@ using System.Web.Script.Services;
 using System.Web.Services;
 using AuditRemoting;
 using ComponentArt.Web.UI;
-using LFSO92Lib;
 
 namespace WebAuditConfig
 {
