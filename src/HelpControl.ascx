@@ -1,0 +1,3 @@
+<%@ Control Language="C#" Inherits="WebAuditConfig.HelpControl" %>
+<asp:Literal ID="ScriptPlaceHolder" runat="server" />
+<span class="HelpText"><%= HelpText %></span>

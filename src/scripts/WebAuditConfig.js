@@ -1,0 +1,1 @@
+// Client script of the configuration pages.
