@@ -95,6 +95,21 @@ namespace WebAuditConfig
                 // add row
                 this.mygrid.Controls.Add(row);
 
+                // add a hidden row per date range, with a cell for its state
+                foreach (DataRange range in arrRange)
+                {
+                    TableRow rangeRow = new TableRow();
+                    rangeRow.Attributes.Add("data-repository", info.RepositoryName);
+                    rangeRow.Attributes.Add("data-range", range.Id);
+                    rangeRow.Style["display"] = "none";
+                    rangeRow.Cells.Add(new TableCell());
+                    rangeRow.Cells[0].Text = SPACER + (range.RangeType == RangeType.BYAGE
+                        ? String.Format("{0} {1} {2}", (string)GetGlobalResourceObject("Strings", "LAST"), range.Days, (string)GetGlobalResourceObject("Strings", "DAYS"))
+                        : range.DateStart.ToShortDateString() + " - " + range.DateEnd.ToShortDateString());
+                    rangeRow.Cells.Add(new TableCell());
+                    this.mygrid.Controls.Add(rangeRow);
+                }
+
                 iRows += 1;
 
                 Page.ClientScript.RegisterStartupScript(GetType(), "myScript0" + iRows,

@@ -32,6 +32,8 @@ namespace WebAuditConfig
 				foreach (ConfigInfo cInfo in arrInfo)
 				{
 					ObnevioInfo info = cInfo.LfInfo;
+					if (info.RepositoryName != Repository)
+						continue;
 
 					foreach (LogFileInfo logInfo in impStatus.GetLoadedFiles(info.RepositoryName, dataRangeID))
 					{

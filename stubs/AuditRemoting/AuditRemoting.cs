@@ -11,7 +11,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.Remoting;
-using System.Xml;
 using System.Xml.Linq;
 
 namespace AuditRemoting
@@ -54,38 +53,12 @@ namespace AuditRemoting
         public static XElement Load()
         {
             string path = Environment.GetEnvironmentVariable(StateVariable);
-            if (string.IsNullOrEmpty(path))
+            if (string.IsNullOrEmpty(path) || !File.Exists(path))
             {
                 throw new RemotingException(string.Format(
-                    "The audit service could not be reached: {0} is not set.", StateVariable));
+                    "The audit service could not be reached: its state file '{0}' was not found.", path));
             }
-            if (!File.Exists(path))
-            {
-                throw new RemotingException(string.Format(
-                    "The audit service could not be reached: the state file '{0}' was not found.", path));
-            }
-
-            // A file that cannot be read or parsed is reported the same way as a service that
-            // does not answer.
-            try
-            {
-                return XDocument.Load(path).Root;
-            }
-            catch (XmlException ex)
-            {
-                throw new RemotingException(string.Format(
-                    "The audit service could not be reached: the state file '{0}' could not be read. {1}", path, ex.Message), ex);
-            }
-            catch (IOException ex)
-            {
-                throw new RemotingException(string.Format(
-                    "The audit service could not be reached: the state file '{0}' could not be read. {1}", path, ex.Message), ex);
-            }
-            catch (UnauthorizedAccessException ex)
-            {
-                throw new RemotingException(string.Format(
-                    "The audit service could not be reached: the state file '{0}' could not be read. {1}", path, ex.Message), ex);
-            }
+            return XDocument.Load(path).Root;
         }
 
         public static string Text(XElement element, string name)
@@ -282,9 +255,7 @@ namespace AuditRemoting
         {
             XElement root = ServiceState.Load();
 
-            DBMSType type;
-            if (!Enum.TryParse(dbType ?? "", false, out type) || !Enum.IsDefined(typeof(DBMSType), type))
-                throw new Exception(string.Format("Database type '{0}' is not valid.", dbType));
+            DBMSType type = (DBMSType)Enum.Parse(typeof(DBMSType), dbType);
 
             XElement databaseServer = root.Elements("databaseServer").FirstOrDefault(e =>
                 ServiceState.Choice(e, "type", DBMSType.TYPE_MSSQL) == type &&
@@ -292,18 +263,9 @@ namespace AuditRemoting
                  (type == DBMSType.TYPE_ODBC && !string.IsNullOrEmpty(odbcDsn) &&
                   ServiceState.SameName(ServiceState.Text(e, "dsn"), odbcDsn))));
             if (databaseServer == null)
-            {
-                if (type == DBMSType.TYPE_ODBC && !string.IsNullOrEmpty(odbcDsn))
-                    throw new Exception(string.Format("Database server '{0}' (data source '{1}') of type {2} was not found.", server, odbcDsn, type));
                 throw new Exception(string.Format("Database server '{0}' of type {1} was not found.", server, type));
-            }
 
-            // Text other than "True" or "False" is taken as a SQL login.
-            bool windowsAuth;
-            if (!bool.TryParse((authentication ?? "").Trim(), out windowsAuth))
-                windowsAuth = false;
-
-            if (!windowsAuth && !ServiceState.HasLogin(databaseServer, "login", username, password))
+            if (!Convert.ToBoolean(authentication) && !ServiceState.HasLogin(databaseServer, "login", username, password))
                 throw new Exception(string.Format("Login failed for user '{0}' on database server '{1}'.", username, ServiceState.Text(databaseServer, "name")));
         }
 
