@@ -38,6 +38,7 @@ namespace WebAuditConfig
 
             foreach (ConfigInfo info in Client.GetConfiguration().GetRepositories())
             {
+                sampleData.Rows.Add(info.LfInfo.RepositoryName, info.AutomaticallyDelete, info.RetentionTime);
             }
 
 

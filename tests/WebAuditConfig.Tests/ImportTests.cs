@@ -3,7 +3,7 @@ namespace WebAuditConfig.Tests
     [Collection("Site")]
     public class ImportTests
     {
-        private const string State = "<auditService><repository name=\"R\" percentUsed=\"93.456\">"
+        private const string State = "<auditService><repository name=\"Q\" /><repository name=\"R\" percentUsed=\"93.456\">"
             + "<dateRange id=\"1\" type=\"BYAGE\" days=\"30\"><logFile id=\"A\" percent=\"100\" /><logFile id=\"B\" percent=\"100\" /></dateRange>"
             + "<dateRange id=\"2\" type=\"ABSOLUTE\" start=\"2026-01-01\" end=\"2026-01-31\"><logFile id=\"C\" percent=\"0\" /><logFile id=\"D\" percent=\"0\" /></dateRange>"
             + "<dateRange id=\"3\" days=\"7\"><logFile id=\"E\" percent=\"100\" /><logFile id=\"F\" percent=\"0\" /></dateRange>"
