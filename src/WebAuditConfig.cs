@@ -263,6 +263,9 @@ namespace WebAuditConfig
             // "C:\Windows\System32" splits into "C:", "Windows" and "System32". A trailing
             // backslash, as in "C:\", adds an empty segment that matches no child, so no node ends
             // up selected.
+            // A path from the root drive "/", such as "/tmp/logs", is walked as "/", "tmp", "logs".
+            if (path.Length > 1 && path.StartsWith("/"))
+                path = "/\\" + path.Replace('/', '\\').TrimStart('\\');
             string[] folderPaths = path.Split('\\');
             string driveName = folderPaths[0].ToUpper();
             TreeNode driveNode = null;
@@ -346,6 +349,9 @@ namespace WebAuditConfig
             string path = e.Node.ValuePath;
             path = path.TrimStart(new char[] { '.' });
             path = path.TrimStart(new char[] { FolderTree.PathSeparator });
+            // A root drive that is a separator itself, "/" here, would give "/\tmp", which reads as
+            // a UNC path: only one separator is kept.
+            path = path.Replace("/" + FolderTree.PathSeparator, "/");
             if (path.EndsWith(":"))
                 path += "\\";
             try
