@@ -19,11 +19,6 @@ namespace WebAuditConfig.Tests
             return Regex.Match(page, "<[^>]*id=\"[^\"]*" + id + "\"[^>]*>").Value;
         }
 
-        private static string CallBackId(string page, string id)
-        {
-            return Regex.Match(page, @"window\['(\w*_" + id + @")'\] = \{ callback").Groups[1].Value;
-        }
-
         [Fact]
         public void PermissionsPageListsRepositoriesOrShowsTheError()
         {
@@ -49,7 +44,7 @@ namespace WebAuditConfig.Tests
             m_site.WriteState("<auditService><repository name=\"R\">"
                 + "<permission trustee=\"jdoe\" domain=\"CORP\" isUser=\"true\" allow=\"true\" deny=\"false\" trusteeType=\"TRUSTEE_DOMAIN\" /></repository>"
                 + "<repository name=\"S\"><permission trustee=\"Viewers\" isUser=\"false\" allow=\"false\" deny=\"true\" trusteeType=\"TRUSTEE_LF\" /></repository></auditService>");
-            string id = CallBackId(m_site.Get("Permissions.aspx"), "PermissionsCallback");
+            string id = SiteFixture.CallBackId(m_site.Get("Permissions.aspx"), "PermissionsCallback");
             string grid = m_site.Post("Permissions.aspx", ("CallBackId", id), ("CallBackParam", "S"));
             Assert.StartsWith("<table id=\"", grid);
             Assert.Contains("<th>Trustee</th><th>Allow</th><th>Deny</th>", grid);
@@ -64,7 +59,7 @@ namespace WebAuditConfig.Tests
                 + "<group login=\"Auditors\" name=\"Audit Team\" /></domain><domain name=\"LAB\"><user login=\"jane\" name=\"Jane Roe\" /></domain></auditService>");
             string page = m_site.Get("Permissions.aspx");
             Assert.Matches("<option value=\"CORP\">CORP</option>\\s*<option value=\"LAB\">LAB</option>", page);
-            string id = CallBackId(page, "userGridCallback");
+            string id = SiteFixture.CallBackId(page, "userGridCallback");
             string Search(string users, string groups) => Regex.Replace(m_site.Post("Permissions.aspx", ("CallBackId", id), ("CallBackParam", ""),
                 ("CallBackParam", "CORP"), ("CallBackParam", users), ("CallBackParam", groups)), @"\s+", "");
             Assert.Contains("<trclass=\"SelectedRow\"><tdalign=\"left\">JohnDoe</td></tr><tr><tdalign=\"left\">MariaLee</td></tr></table>", Search("true", "false"));

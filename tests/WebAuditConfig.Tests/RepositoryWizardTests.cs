@@ -62,7 +62,7 @@ namespace WebAuditConfig.Tests
             m_site.WriteState("<auditService><repositoryServer name=\"REPO01\"><repository name=\"Legal\"><user name=\"legaladmin\" password=\"Secret2\" /></repository></repositoryServer>"
                 + "<databaseServer name=\"SQLAUDIT01\" type=\"TYPE_MSSQL\"><login name=\"auditsvc\" password=\"Passw0rd\" /></databaseServer>"
                 + "<databaseServer name=\"ORA01\" type=\"TYPE_ANY\" dsn=\"ORA\"><login name=\"owner\" password=\"0racle\" /><database name=\"AUDITREPO\" /></databaseServer></auditService>");
-            string id = Regex.Match(Page(m_site), "id=\"([^\"]*_Callback1)\"").Groups[1].Value;
+            string id = SiteFixture.CallBackId(Page(m_site), "Callback1");
             Func<string[], string> callback = values => m_site.Post("RepositoryWizard.aspx",
                 new[] { ("CallBackId", id) }.Concat(values.Select(v => ("CallBackParam", v))).ToArray());
             string refusal = "<input type=\"hidden\" id=\"audSrcHiddenField\" name=\"audSrcHiddenField\" value=\"";

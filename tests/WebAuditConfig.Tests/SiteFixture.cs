@@ -6,6 +6,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 namespace WebAuditConfig.Tests
@@ -108,6 +109,12 @@ namespace WebAuditConfig.Tests
         {
             HttpResponseMessage response = Client.PostAsync(url, new StringContent(json, Encoding.UTF8, "application/json")).Result;
             return response.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>The client ID of the page's CallBack control whose ID is id.</summary>
+        public static string CallBackId(string page, string id)
+        {
+            return Regex.Match(page, @"window\['(\w*_" + id + @")'\] = \{ callback").Groups[1].Value;
         }
 
         public void Dispose()
