@@ -55,7 +55,7 @@ namespace WebAuditConfig
                 row.CssClass = iRows % 2 == 0 ? "RowClass" : "AlternatingRowClass";
                 row.Attributes.Add("nowrap", "true");
                 row.Style["height"] = "20px";
-                row.Attributes.Add("id", info.RepositoryName);
+                row.Attributes.Add("id", HttpUtility.HtmlAttributeEncode(info.RepositoryName));
 
                 TableCell firstCell = new TableCell();
                 HtmlGenericControl divControl = new HtmlGenericControl("div");
@@ -66,8 +66,8 @@ namespace WebAuditConfig
 
                 HtmlGenericControl spanControl = new HtmlGenericControl("span");
                 spanControl.Attributes.Add("class", "DataSourceItem");
-                spanControl.InnerHtml = info.RepositoryName;
-                spanControl.ID = "percentCapacity_" + info.RepositoryName;
+                spanControl.InnerText = info.RepositoryName;
+                spanControl.ID = "percentCapacity_" + iRows;
                 divControl.Controls.Add(spanControl);
 
                 firstCell.Controls.Add(divControl);
@@ -85,7 +85,7 @@ namespace WebAuditConfig
                 aNewData.InnerText = (string)GetGlobalResourceObject("Strings", "ADD_DATA");
                 aNewData.Attributes["onclick"] = String.Format(
                 "addDataButtonClick('{0}'); return false;",
-                info.RepositoryName
+                ConfigPage.JSEncode(info.RepositoryName)
                 );
                 emptyCell2.Controls.Add(aNewData);
 
@@ -114,11 +114,11 @@ namespace WebAuditConfig
 
                 Page.ClientScript.RegisterStartupScript(GetType(), "myScript0" + iRows,
                     "<script language=JavaScript>CreateDatabaseExpander(" + ((repositoryCount == 1) ?  "true": "false") + ",'" 
-                    + info.RepositoryName + "')</script>");
+                    + ConfigPage.JSEncode(info.RepositoryName) + "')</script>");
 
                 Page.ClientScript.RegisterStartupScript(GetType(), "capacityScript" + iRows,
                     String.Format("<script language=JavaScript>UpdatePercentCapacity('{0}', '{1}')</script>",
-                    info.RepositoryName, spanControl.ClientID));
+                    ConfigPage.JSEncode(info.RepositoryName), spanControl.ClientID));
             }
         }
     }

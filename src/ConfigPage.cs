@@ -49,7 +49,7 @@ namespace WebAuditConfig
             string path = server.MapPath(url);
             // The localized help folder is used only if it exists on disk. Otherwise the
             // invariant-culture value is used.
-            if (System.IO.File.Exists(path))
+            if (System.IO.Directory.Exists(path))
                 return url;
             else
                 return App_GlobalResources.Strings.ResourceManager.GetString("HELP_LINK_LOCAL_DIRECTORY", System.Globalization.CultureInfo.InvariantCulture);

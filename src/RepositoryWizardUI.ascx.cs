@@ -66,14 +66,12 @@ namespace WebAuditConfig
             string adjustedDomain = domain;
             if (split.Length > 1)
             {
-                // The verbatim @"\\" inserts two backslashes. Inside the single-quoted JavaScript
-                // literal below these read back as one, so "CORP" and "jdoe" become 'CORP\\jdoe'
-                // in the script and CORP\jdoe at run time.
-                adjustedDomain = adjustedDomain + @"\\" + name;
+                adjustedDomain = adjustedDomain + "\\" + name;
             }
 
-            // The value is placed in a single-quoted script string as it is, with no escaping.
-            ScriptPlaceHolder.Text = String.Format("<script language='javascript' type='text/javascript'>var userLoggedInAs = '{0}';</script>", adjustedDomain);
+            // The value is placed in a single-quoted script string, each character escaped, so
+            // "CORP" and "jdoe" read CORP\jdoe at run time.
+            ScriptPlaceHolder.Text = String.Format("<script language='javascript' type='text/javascript'>var userLoggedInAs = '{0}';</script>", ConfigPage.JSEncode(adjustedDomain));
             
             WinAuthUserName.Text = String.Format("<i>{0}<br/>{1}: <b>{2}</b></i>", (string)GetGlobalResourceObject("Strings", "WINDOWS_AUTHENTICATION_CHECKED"), (string)GetGlobalResourceObject("Strings", "CURRENTLY_LOGGED_IN_AS"), AuditRemoting.Client.GetConfiguration().ServiceLoggedInName());
             PopulateOdbcDriverList();

@@ -67,7 +67,7 @@ namespace WebAuditConfig
                     // value, rounded to two decimals (93.456 shows as "93.46"), fills {1} of
                     // DATABASE_USED.
                     if (entry.Value >= 90)
-                        RepositorySizeLiteral.Text += string.Format((string)GetGlobalResourceObject("Strings", "DATABASE_USED") + "<br/>", entry.Key, entry.Value.ToString("0.00"));
+                        RepositorySizeLiteral.Text += string.Format((string)GetGlobalResourceObject("Strings", "DATABASE_USED") + "<br/>", HttpUtility.HtmlEncode(entry.Key), entry.Value.ToString("0.00"));
                 }
                 // The warning text and the help link are added only when at least one entry
                 // reached the threshold. Otherwise both literals stay empty because they were
@@ -316,9 +316,9 @@ namespace WebAuditConfig
             if (funcNode != null)
             {
                 // Substring(2) drops the root "." and one separator, e.g. "./C:/Windows" becomes
-                // "C:/Windows". The client therefore receives FolderTree.PathSeparator between
-                // folders, not backslashes.
-                onClickJSFunction = this.ClientID + "_Select(this, '" + JsStringArg(funcNode.ValuePath.Substring(2)) + "');";
+                // "C:/Windows", and the tree's separators become the file system's, "C:\Windows",
+                // the form that LoadPath splits when the folder is posted back.
+                onClickJSFunction = this.ClientID + "_Select(this, '" + JsStringArg(funcNode.ValuePath.Substring(2).Replace(FolderTree.PathSeparator, Path.DirectorySeparatorChar)) + "');";
                 string value = funcNode.Value;
                 funcNode.Text = "<a href=\"#\" id=\"" + FolderTree.ClientID + "_selectedNodeAnchor\" onclick=\"" + HttpUtility.HtmlAttributeEncode(onClickJSFunction) + "\" class=\"ServerTreeAnchor\">" + HttpUtility.HtmlEncode(value) + "</a>";
                 // A selected node with no loaded children is flagged for on-demand loading so it

@@ -12,7 +12,7 @@ function UpdatePercentCapacity(repository, spanId) {
 // download state.
 function CreateDatabaseExpander(expand, repository) {
     var plus = document.getElementById(repository + 'plus');
-    var rows = document.querySelectorAll('tr[data-repository="' + repository + '"]');
+    var rows = document.querySelectorAll('tr[data-repository="' + CSS.escape(repository) + '"]');
     var toggle = function () {
         plus.textContent = expand ? '\u2212' : '+';
         for (var i = 0; i < rows.length; i++) {

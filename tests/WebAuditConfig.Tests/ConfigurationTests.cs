@@ -37,9 +37,9 @@ namespace WebAuditConfig.Tests
         public void MasterWarnsAtNinetyPercentAndFollowsTheHelpSetting()
         {
             m_site.WriteState("<auditService useLocalHelp=\"true\"><repository name=\"Alpha\" percentUsed=\"89.99\" />"
-                + "<repository name=\"Beta\" percentUsed=\"90\" /></auditService>");
+                + "<repository name=\"Beta &lt;EU&gt;\" percentUsed=\"90\" /></auditService>");
             string page = m_site.Get("Configuration.aspx");
-            Assert.Contains("The audit database of Beta is 90.00% full.<br/>Remove old audit data", page);
+            Assert.Contains("The audit database of Beta &lt;EU&gt; is 90.00% full.<br/>Remove old audit data", page);
             Assert.Contains("<a href='help/default.htm#database_usage' target='_blank'>", page);
             Assert.DoesNotContain("Alpha is", page);
             Assert.Contains("href=\"help/default.htm#repositories\"", page);

@@ -22,19 +22,25 @@ namespace WebAuditConfig.Tests
         public void ImportPageListsEachRepositoryWithItsRanges()
         {
             m_site.WriteState("<auditService><repository name=\"R\"><dateRange id=\"1\" type=\"BYAGE\" days=\"30\" /><dateRange id=\"2\" type=\"ABSOLUTE\" start=\"2026-01-01\" end=\"2026-01-31\" /></repository>"
-                + "<repository name=\"S\" /></auditService>");
+                + "<repository name=\"O'Brien &amp; &lt;EU&gt;\" /></auditService>");
             string page = m_site.Get("Import.aspx");
-            foreach (string name in new[] { "R", "S" })
+            string[] names = { "R", "O'Brien & <EU>" };
+            for (int row = 0; row < names.Length; row++)
             {
-                Assert.Contains($"<tr class=\"{(name == "R" ? "RowClass" : "AlternatingRowClass")}\" nowrap=\"true\" id=\"{name}\"", page);
+                string name = SiteFixture.JSEncode(names[row]);
                 Assert.Contains($"addDataButtonClick(&#39;{name}&#39;)", page);
-                Assert.Contains($"UpdatePercentCapacity('{name}', 'ctl00_ContentPlaceHolder1_DataDisplayGrid_percentCapacity_{name}')", page);
+                Assert.Contains($"UpdatePercentCapacity('{name}', 'ctl00_ContentPlaceHolder1_DataDisplayGrid_percentCapacity_{row}')", page);
                 Assert.Contains($"CreateDatabaseExpander(false,'{name}')", page);
             }
+            Assert.Contains("<tr class=\"RowClass\" nowrap=\"true\" id=\"R\"", page);
+            // a name with a quote and markup is encoded wherever it is written
+            Assert.Contains("<tr class=\"AlternatingRowClass\" nowrap=\"true\" id=\"O&#39;Brien &amp; &lt;EU>\"", page);
+            Assert.Contains("class=\"DataSourceItem\">O&#39;Brien &amp; &lt;EU&gt;</span>", page);
+            Assert.DoesNotContain("O'Brien", page);
             Assert.Contains("<tr data-repository=\"R\" data-range=\"1\" style=\"display:none;\">", page);
             Assert.Contains("Last 30 days</td>", page);
             Assert.Contains("<tr data-repository=\"R\" data-range=\"2\"", page);
-            Assert.DoesNotContain("data-repository=\"S\"", page);
+            Assert.DoesNotContain("data-repository=\"O", page);
         }
 
         [Fact]

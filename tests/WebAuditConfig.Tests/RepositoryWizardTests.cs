@@ -1,5 +1,8 @@
 using System;
 using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
 using System.Text.RegularExpressions;
 
 namespace WebAuditConfig.Tests
@@ -30,11 +33,14 @@ namespace WebAuditConfig.Tests
         public void FirstSetUpShowsTheDatabasePanelTheSignedInUserAndTheDefaultRange()
         {
             m_site.WriteState("<auditService />");
-            string page = Page(m_site);
+            // signed in as a user whose name holds an apostrophe
+            HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, "RepositoryWizard.aspx");
+            request.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(@"CORP\o'neil:x")));
+            string page = Regex.Replace(m_site.Client.SendAsync(request).Result.Content.ReadAsStringAsync().Result, @"\s+", " ");
             Assert.Equal("", Display(page, "databaseConfigPanel"));
             Assert.Contains("the permissions. <a href='https://help.example.com/auditconfig/default.htm#wizard' target='_blank'>", page);
-            Assert.Contains(@"var userLoggedInAs = 'CORP\\jdoe';", page);
-            Assert.Contains("<td align=\"left\">jdoe</td><td align=\"left\"><input type=\"checkbox\" disabled=\"disabled\" checked=\"checked\" /></td>", page);
+            Assert.Contains("var userLoggedInAs = '" + SiteFixture.JSEncode(@"CORP\o'neil") + "';", page);
+            Assert.Contains("<td align=\"left\">o&#39;neil</td><td align=\"left\"><input type=\"checkbox\" disabled=\"disabled\" checked=\"checked\" /></td>", page);
             Assert.Contains("<th>RangeType</th><th>DateStart</th><th>DateEnd</th> </tr><tr> <td align=\"left\">0</td><td align=\"left\">30</td><td align=\"left\">NOW</td>", page);
             Assert.Matches(@"currently logged in as: <b>[^<]*\\" + Environment.UserName + "</b>", page);
             Assert.Contains("ddlOracleODBCDriver\"> <option value=\"\">No Oracle ODBC drivers are installed</option> </select>", page);

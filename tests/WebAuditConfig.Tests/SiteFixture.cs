@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -115,6 +116,12 @@ namespace WebAuditConfig.Tests
         public static string CallBackId(string page, string id)
         {
             return Regex.Match(page, @"window\['(\w*_" + id + @")'\] = \{ callback").Groups[1].Value;
+        }
+
+        /// <summary>The text as the site writes it into a script string: each character escaped.</summary>
+        public static string JSEncode(string text)
+        {
+            return string.Concat(text.Select(c => $"\\u{(int)c:x4}"));
         }
 
         public void Dispose()
