@@ -20,7 +20,6 @@ namespace WebAuditConfig
         public string SPACER = "&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;";
         protected void Page_Load(object sender, EventArgs e)
         {
-            bool bPost = this.IsPostBack;
             PopulateDataRanges();
         }
 

@@ -62,7 +62,6 @@ namespace WebAuditConfig
                 name = String.Empty;
             }
 
-            s = domain + "\\" + name;
             string adjustedDomain = domain;
             if (split.Length > 1)
             {

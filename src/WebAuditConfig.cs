@@ -192,7 +192,7 @@ namespace WebAuditConfig
         public string ServerName
         {
             //dont want to use the namespace for machine name like computername.domain.com
-            get { return System.Environment.MachineName.ToString(); }
+            get { return System.Environment.MachineName; }
         }
 
         /// <summary>
@@ -201,7 +201,7 @@ namespace WebAuditConfig
         public void InitializeTree()
         {
             FolderTree.Nodes.Clear();
-            string machineName = System.Environment.MachineName.ToString();
+            string machineName = System.Environment.MachineName;
             //construct the root node for machine
             TreeNode rootNode = new TreeNode(machineName, ".");
             rootNode.SelectAction = TreeNodeSelectAction.Expand;
