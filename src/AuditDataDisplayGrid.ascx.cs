@@ -75,8 +75,8 @@ namespace WebAuditConfig
                 TableCell emptyCell1 = new TableCell();
                 row.Controls.Add(emptyCell1);
 
-                TableCell emptyCell2 = new TableCell();
-                row.Controls.Add(emptyCell2);
+                TableCell addDataCell = new TableCell();
+                row.Controls.Add(addDataCell);
 
                 // add anchor to allow add data
                 HtmlGenericControl aNewData = new HtmlGenericControl("a");
@@ -86,7 +86,7 @@ namespace WebAuditConfig
                 "addDataButtonClick('{0}'); return false;",
                 ConfigPage.JSEncode(info.RepositoryName)
                 );
-                emptyCell2.Controls.Add(aNewData);
+                addDataCell.Controls.Add(aNewData);
 
                 TableCell emptyCell3 = new TableCell();
                 row.Controls.Add(emptyCell3);

@@ -28,23 +28,23 @@ namespace WebAuditConfig
         public Status GetDataRangeDownloadState(string Repository, string dateRangeId)
         {
             ItemsInDateRange dr = new ItemsInDateRange();
-            EachItemInDateRange[] ranges = dr.GetItemsInDateRange(dateRangeId, Repository);
+            EachItemInDateRange[] items = dr.GetItemsInDateRange(dateRangeId, Repository);
 
             DataRangeDownloadState.Status status = new DataRangeDownloadState.Status();
             status.State = ImportStatus.NONE;
             status.HasGaps = false;
 
-            foreach (EachItemInDateRange r in ranges)
+            foreach (EachItemInDateRange item in items)
             {
                 // A later item can overwrite an earlier INPROGRESS with a plain assignment,
                 // because the later branches check the current state and only some transitions
                 // keep it.
-                if (r.lfi.PercentLoaded > 0 && r.lfi.PercentLoaded < 100)
+                if (item.lfi.PercentLoaded > 0 && item.lfi.PercentLoaded < 100)
                     status.State = ImportStatus.INPROGRESS;
-                else if (r.lfi.LogType == LogFileInfoType.MISSING_LOG_TYPE)
+                else if (item.lfi.LogType == LogFileInfoType.MISSING_LOG_TYPE)
                     status.HasGaps = true;
-                else if (r.lfi.PercentLoaded != -1)
-                    if (r.lfi.PercentLoaded == 0)
+                else if (item.lfi.PercentLoaded != -1)
+                    if (item.lfi.PercentLoaded == 0)
                     {
                         // When both unloaded (0) and fully loaded items are present the state is
                         // INPROGRESS, for example one item at 100 then one at 0. Items that are

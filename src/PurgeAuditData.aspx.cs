@@ -31,18 +31,18 @@ namespace WebAuditConfig
 
 		private void PopulateRepositories()
 		{
-			DataTable sampleData = new DataTable();
-			sampleData.Columns.Add("RepositoryName", typeof(string));
-			sampleData.Columns.Add("AutomaticallyDelete", typeof(bool));
-			sampleData.Columns.Add("RetentionTime", typeof(int));
+			DataTable repositories = new DataTable();
+			repositories.Columns.Add("RepositoryName", typeof(string));
+			repositories.Columns.Add("AutomaticallyDelete", typeof(bool));
+			repositories.Columns.Add("RetentionTime", typeof(int));
 
             foreach (ConfigInfo info in Client.GetConfiguration().GetRepositories())
             {
-                sampleData.Rows.Add(info.LfInfo.RepositoryName, info.AutomaticallyDelete, info.RetentionTime);
+                repositories.Rows.Add(info.LfInfo.RepositoryName, info.AutomaticallyDelete, info.RetentionTime);
             }
 
 
-			this.Grid1.DataSource = sampleData;
+			this.Grid1.DataSource = repositories;
 			this.Grid1.DataBind();
 		}
 	}

@@ -451,28 +451,28 @@ namespace WebAuditConfig
                     }
                     break;
                 case "verifyDBAuth": {
-                        string orcaleDSN = args.Parameters[1]; // database name
-                        string orcaleServer = args.Parameters[2]; // server name
-                        string orcaleUsername = args.Parameters[3]; // username
-                        string orcalePassword = args.Parameters[4]; // password
-                        string orcaleODBCDriver = args.Parameters[5]; // oracle odbc driver to use
-                        string orcaleUserTablespace = args.Parameters[6]; // user tablespaces
-                        string orcaleTempTablespace = args.Parameters[7]; // temp tablespaces
+                        string oracleDSN = args.Parameters[1]; // database name
+                        string oracleServer = args.Parameters[2]; // server name
+                        string oracleUsername = args.Parameters[3]; // username
+                        string oraclePassword = args.Parameters[4]; // password
+                        string oracleODBCDriver = args.Parameters[5]; // oracle odbc driver to use
+                        string oracleUserTablespace = args.Parameters[6]; // user tablespaces
+                        string oracleTempTablespace = args.Parameters[7]; // temp tablespaces
                         bool isWinAuth = Convert.ToBoolean(args.Parameters[8]);
                         string newDbName = args.Parameters[9]; // new audit repository to be created
                         IRemotableConfig configService = (IRemotableConfig)Client.GetConfiguration();
                         // The check for whether the repository may be created runs before the
                         // connection itself is verified. A refusal stops the call with a localized
                         // "already exists" message.
-                        if (!configService.IsAuditDatabaseAllowed(orcalePassword, newDbName, orcaleServer, orcaleDSN,
-                            orcaleUsername, orcaleODBCDriver, orcaleUserTablespace, isWinAuth))
+                        if (!configService.IsAuditDatabaseAllowed(oraclePassword, newDbName, oracleServer, oracleDSN,
+                            oracleUsername, oracleODBCDriver, oracleUserTablespace, isWinAuth))
                         {
                             throw new Exception(string.Format((string)GetGlobalResourceObject("Strings", "AUDIT_DB_ALREADY_EXISTS"),
                                 newDbName));
                         }
 
-                        configService.VerifyConnectionInfo(orcaleDSN, orcaleServer, orcaleUsername, orcalePassword, orcaleODBCDriver,
-                            orcaleUserTablespace, orcaleTempTablespace, isWinAuth);
+                        configService.VerifyConnectionInfo(oracleDSN, oracleServer, oracleUsername, oraclePassword, oracleODBCDriver,
+                            oracleUserTablespace, oracleTempTablespace, isWinAuth);
                     }
                     break;
                 case "verifyDBServerConnection":

@@ -294,16 +294,16 @@ namespace WebAuditConfig
             }
 
             //load folder node
-            TreeNode funcNode = driveNode;
-            for (int i = 1; i < folderPaths.Length && funcNode != null; i++)
+            TreeNode currentNode = driveNode;
+            for (int i = 1; i < folderPaths.Length && currentNode != null; i++)
             {
                 TreeNode nextNode = null;
                 // Expanding a PopulateOnDemand node raises TreeNodePopulate, which fills
                 // ChildNodes so the next path segment can be matched. If no child value equals the
-                // segment (case-sensitive), funcNode becomes null, the walk stops, and nothing is
+                // segment (case-sensitive), currentNode becomes null, the walk stops, and nothing is
                 // selected.
-                funcNode.Expand();
-                foreach (TreeNode node in funcNode.ChildNodes)
+                currentNode.Expand();
+                foreach (TreeNode node in currentNode.ChildNodes)
                 {
                     if (node.Value == folderPaths[i])
                     {
@@ -311,24 +311,24 @@ namespace WebAuditConfig
                         break;
                     }
                 }
-                funcNode = nextNode;
+                currentNode = nextNode;
             }
-            if (funcNode != null)
+            if (currentNode != null)
             {
                 // Substring(2) drops the root "." and one separator, e.g. "./C:/Windows" becomes
                 // "C:/Windows", and the tree's separators become the file system's, "C:\Windows",
                 // the form that LoadPath splits when the folder is posted back.
-                onClickJSFunction = this.ClientID + "_Select(this, '" + JsStringArg(funcNode.ValuePath.Substring(2).Replace(FolderTree.PathSeparator, Path.DirectorySeparatorChar)) + "');";
-                string value = funcNode.Value;
-                funcNode.Text = "<a href=\"#\" id=\"" + FolderTree.ClientID + "_selectedNodeAnchor\" onclick=\"" + HttpUtility.HtmlAttributeEncode(onClickJSFunction) + "\" class=\"ServerTreeAnchor\">" + HttpUtility.HtmlEncode(value) + "</a>";
+                onClickJSFunction = this.ClientID + "_Select(this, '" + JsStringArg(currentNode.ValuePath.Substring(2).Replace(FolderTree.PathSeparator, Path.DirectorySeparatorChar)) + "');";
+                string value = currentNode.Value;
+                currentNode.Text = "<a href=\"#\" id=\"" + FolderTree.ClientID + "_selectedNodeAnchor\" onclick=\"" + HttpUtility.HtmlAttributeEncode(onClickJSFunction) + "\" class=\"ServerTreeAnchor\">" + HttpUtility.HtmlEncode(value) + "</a>";
                 // A selected node with no loaded children is flagged for on-demand loading so it
                 // can still be expanded later.
-                if (funcNode.ChildNodes.Count == 0)
-                    funcNode.PopulateOnDemand = true;
-                funcNode.Expanded = false;
+                if (currentNode.ChildNodes.Count == 0)
+                    currentNode.PopulateOnDemand = true;
+                currentNode.Expanded = false;
 
                 //mark the selected node
-                funcNode.Select();
+                currentNode.Select();
             }
         }
         /// <summary>
@@ -485,10 +485,10 @@ namespace WebAuditConfig
         public EachItemInDateRange[] GetItemsInDateRange(string dateRangeId, string Repository)
         {
             List<EachItemInDateRange> list = new List<EachItemInDateRange>();
-            AuditRemoting.IImportStatus run = AuditRemoting.Client.GetImportStatus();
+            AuditRemoting.IImportStatus importStatus = AuditRemoting.Client.GetImportStatus();
             try
             {
-                List<AuditRemoting.LogFileInfo> files = run.GetLoadedFiles(Repository, dateRangeId);
+                List<AuditRemoting.LogFileInfo> files = importStatus.GetLoadedFiles(Repository, dateRangeId);
                 foreach (AuditRemoting.LogFileInfo lfi in files)
                 {
                     EachItemInDateRange diritem = new EachItemInDateRange();
